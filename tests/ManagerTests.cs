@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class ManagerTests {
   private static AudioManager Audio() {

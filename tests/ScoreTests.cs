@@ -1,6 +1,5 @@
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class ScoreTests {
   private static void Succeed(int times) {

@@ -91,10 +91,10 @@ public class StageTests {
   }
 
   private static Collider NextCar() {
-    GameObject car = GameObject.Find("Civil Car");
-    Object.Destroy(car);
+    Object.Destroy(GameObject.Find("Civil Car"));
     Sandbox.Run(3.1f);
-    return GameObject.Find("Civil Car") ? GameObject.Find("Civil Car").GetComponent<Collider>() : null;
+    GameObject next = GameObject.Find("Civil Car");
+    return next ? next.GetComponent<Collider>() : null;
   }
 
   [Fact]
