@@ -64,7 +64,7 @@ public class Services : MonoBehaviour
 		// A registered type answers at once; otherwise the callback waits for Set<T>.
 		if(references.ContainsKey(typeof(T).ToString()))
 		{
-			callback((references[typeof(T).ToString()] as T));
+			callback(references[typeof(T).ToString()]);
 		}              
 		else
 		{
@@ -74,7 +74,6 @@ public class Services : MonoBehaviour
 			MethodBase m = s.GetMethod();
 			Type t =  m.DeclaringType;
 			string source = t.ToString();
-			string method = m.Name;
 			
 			//store the request
 			//if we have already received a request for this ref, add the callback to it
@@ -124,7 +123,7 @@ public class Services : MonoBehaviour
 		{
 			var go = (GameObject)Instantiate(prefab);
 			go.transform.parent = gameObject.transform;
-			var script = go.GetComponent<T>() as MonoBehaviour; 
+			T script = go.GetComponent<T>();
 
 			// A prefab without the component is destroyed and the type stays unregistered.
 			if(script == null)
@@ -133,7 +132,7 @@ public class Services : MonoBehaviour
 				Destroy(go);
 			}
 			else
-				Set<T>(script as T);
+				Set<T>(script);
 		}
 		else
 		{
@@ -141,8 +140,8 @@ public class Services : MonoBehaviour
 			// values.
 			GameObject go = new GameObject(typeof(T).ToString());
 			go.transform.parent = gameObject.transform;
-			var script = go.AddComponent<T>() as MonoBehaviour;
-			Set<T>(script as T);
+			T script = go.AddComponent<T>();
+			Set<T>(script);
 		}
 	}
 	
