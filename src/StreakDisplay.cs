@@ -15,13 +15,13 @@ public class StreakDisplay : MonoBehaviour {
 		tween = GetComponent<TweenPosition>();
 	}
 
-	public void SetLabelText(int score)
+	public void SetLabelText(int newStreak)
 	{
 		// Only a changed value updates and bounces; an initial 0 leaves the authored text.
-		if(streak != score)
+		if(streak != newStreak)
 		{
-			streak = score;
-			_label.text = score.ToString();
+			streak = newStreak;
+			_label.text = newStreak.ToString();
 			tween.ResetToBeginning();
 			tween.PlayForward();
 		}
