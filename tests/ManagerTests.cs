@@ -98,9 +98,7 @@ public class ManagerTests {
     Transform light = GameObject.Find("WorldLight").transform;
     EventManager.instance.OnBeatDetected(0f);
     Assert.Equal(0f, light.eulerAngles.y);
-    for (int i = 0; i < 20; i++) {
-      NoteGenerator.instance.MotionSuccess(HeadMotions.Nod);
-    }
+    ScoreTests.Succeed(20);
     EventManager.instance.OnBeatDetected(0f);
     EventManager.instance.OnBeatDetected(0f);
     Assert.Equal(60f, light.eulerAngles.y);

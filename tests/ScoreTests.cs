@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class ScoreTests {
-  private static void Succeed(int times) {
+  internal static void Succeed(int times) {
     for (int i = 0; i < times; i++) {
       NoteGenerator.instance.MotionSuccess(HeadMotions.Nod);
     }
